@@ -2627,43 +2627,43 @@ public class GameManager : MonoBehaviour
                 
                 int experience = (PlayerPrefs.HasKey("exp") ? PlayerPrefs.GetInt("exp") : 0);
                 PlayerPrefs.SetInt("exp", experience + win1);
-                Social.ReportScore(PlayerPrefs.GetInt("exp"), "LEADERBOARD_TOP_PLAYERS_ID", (bool success) =>
+                Social.ReportScore(PlayerPrefs.GetInt("exp"), GPGSIds.leaderboard_total_point, (bool success) =>
                 {
                 });
                 addGamesInRoom(room);
                 if (room == 1)
                 {
-                    Social.ReportProgress("ACHIEVEMENT_ROOM_1_ID", 10 * getGamesPlayedInRoom(room), (bool success) =>
+                    Social.ReportProgress(GPGSIds.achievement_win_10_game_in_room_1, 10 * getGamesPlayedInRoom(room), (bool success) =>
                     {
                     });
-                    Social.ReportProgress("ACHIEVEMENT_WINNER_ROOM_1_ID", 2 * getGamesPlayedInRoom(room), (bool success) =>
+                    Social.ReportProgress(GPGSIds.achievement_win_50_game_in_room_1, 2 * getGamesPlayedInRoom(room), (bool success) =>
                     {
                     });
                 }
                 if(room == 2)
                 {
-                    Social.ReportProgress("ACHIEVEMENT_ROOM_2_ID", 10 * getGamesPlayedInRoom(room), (bool success) =>
+                    Social.ReportProgress(GPGSIds.achievement_win_10_game_in_room_2, 10 * getGamesPlayedInRoom(room), (bool success) =>
                     {
                     });
-                    Social.ReportProgress("ACHIEVEMENT_WINNER_ROOM_2_ID", 2 * getGamesPlayedInRoom(room), (bool success) =>
+                    Social.ReportProgress(GPGSIds.achievement_win_50_game_in_room_2, 2 * getGamesPlayedInRoom(room), (bool success) =>
                     {
                     });
                 }
                 if (room == 3)
                 {
-                    Social.ReportProgress("ACHIEVEMENT_ROOM_3_ID", 10 * getGamesPlayedInRoom(room), (bool success) =>
+                    Social.ReportProgress(GPGSIds.achievement_win_10_game_in_room_3, 10 * getGamesPlayedInRoom(room), (bool success) =>
                     {
                     });
-                    Social.ReportProgress("ACHIEVEMENT_WINNER_ROOM_3_ID", 2 * getGamesPlayedInRoom(room), (bool success) =>
+                    Social.ReportProgress(GPGSIds.achievement_win_50_game_in_room_3, 2 * getGamesPlayedInRoom(room), (bool success) =>
                     {
                     });
                 }
                 if (room == 4)
                 {
-                    Social.ReportProgress("ACHIEVEMENT_ROOM_4_ID", 10 * getGamesPlayedInRoom(room), (bool success) =>
+                    Social.ReportProgress(GPGSIds.achievement_win_10_game_in_room_4, 10 * getGamesPlayedInRoom(room), (bool success) =>
                     {
                     });
-                    Social.ReportProgress("ACHIEVEMENT_WINNER_ROOM_4_ID", 2 * getGamesPlayedInRoom(room), (bool success) =>
+                    Social.ReportProgress(GPGSIds.achievement_win_50_game_in_room_4, 2 * getGamesPlayedInRoom(room), (bool success) =>
                     {
                     });
                 }
@@ -2676,49 +2676,49 @@ public class GameManager : MonoBehaviour
 
             if (win == 5 && room == 1)
             {
-                Social.ReportProgress("ACHIEVEMENT_FIVE_GAMES_ROOM_1_ID", 100, (bool success) =>
+                Social.ReportProgress(GPGSIds.achievement_finish_5_round_game_in_room_1, 100, (bool success) =>
                 {
                 });
             }
             if (win == 5 && room == 2)
             {
-                Social.ReportProgress("ACHIEVEMENT_FIVE_GAMES_ROOM_2_ID", 100, (bool success) =>
+                Social.ReportProgress(GPGSIds.achievement_finish_5_round_game_in_room_2, 100, (bool success) =>
                 {
                 });
             }
             if (win == 5 && room == 3)
             {
-                Social.ReportProgress("ACHIEVEMENT_FIVE_GAMES_ROOM_3_ID", 100, (bool success) =>
+                Social.ReportProgress(GPGSIds.achievement_finish_5_round_game_in_room_3, 100, (bool success) =>
                 {
                 });
             }
             if (win == 5 && room == 4)
             {
-                Social.ReportProgress("ACHIEVEMENT_FIVE_GAMES_ROOM_4_ID", 100, (bool success) =>
+                Social.ReportProgress(GPGSIds.achievement_finish_5_round_game_in_room_4, 100, (bool success) =>
                 {
                 });
             }
             if (win == 7 && room == 1)
             {
-                Social.ReportProgress("ACHIEVEMENT_SEVEN_GAMES_ROOM_1_ID", 100, (bool success) =>
+                Social.ReportProgress(GPGSIds.achievement_finish_7_round_game_in_room_1, 100, (bool success) =>
                 {
                 });
             }
             if (win == 7 && room == 2)
             {
-                Social.ReportProgress("ACHIEVEMENT_SEVEN_GAMES_ROOM_2_ID", 100, (bool success) =>
+                Social.ReportProgress(GPGSIds.achievement_finish_7_round_game_in_room_2, 100, (bool success) =>
                 {
                 });
             }
             if (win == 7 && room == 3)
             {
-                Social.ReportProgress("ACHIEVEMENT_SEVEN_GAMES_ROOM_3_ID", 100, (bool success) =>
+                Social.ReportProgress(GPGSIds.achievement_finish_7_round_game_in_room_3, 100, (bool success) =>
                 {
                 });
             }
             if (win == 7 && room == 4)
             {
-                Social.ReportProgress("ACHIEVEMENT_SEVEN_GAMES_ROOM_4_ID", 100, (bool success) =>
+                Social.ReportProgress(GPGSIds.achievement_finish_7_round_game_in_room_4, 100, (bool success) =>
                 {
                 });
             }
@@ -2760,7 +2760,7 @@ public class GameManager : MonoBehaviour
         int playerZeroTiles = getPlayerWith0Tiles();
         if(playerZeroTiles == 0)
         {
-            Social.ReportProgress("ACHIEVEMENT_FINISH_HAND_ID", 100, (bool success) =>
+            Social.ReportProgress(GPGSIds.achievement_finish_your_all_tiles, 100, (bool success) =>
             {
             });
         }
@@ -2798,7 +2798,7 @@ public class GameManager : MonoBehaviour
             if (lastDiscardedJoker)
             {
                 if (playerZeroTiles == 0)
-                    Social.ReportProgress("ACHIEVEMENT_FINISH_WITH_JOKER_ID", 100, (bool success) =>
+                    Social.ReportProgress(GPGSIds.achievement_finish_game_with_joker, 100, (bool success) =>
                     {
                     });
                 multiplyChange *= 2;

@@ -113,7 +113,7 @@ public class TileScript : MonoBehaviour, IDragHandler, IEventSystemHandler, IBeg
 	{
 		this.gameManager.GetComponent<GameManager>().mm = true;
 		this.gameManager.GetComponent<GameManager>().lightUpJokerOnBoard(true);
-		this.gameManager.GetComponent<GameManager>().setRaycastAndrewButton(false);
+		this.gameManager.GetComponent<GameManager>().setRaycastCaltavelButton(false);
 		bool flag = !this.isInBank;
 		if (flag)
 		{
@@ -267,7 +267,7 @@ public class TileScript : MonoBehaviour, IDragHandler, IEventSystemHandler, IBeg
 				if (flag4)
 				{
 					this.gameManager.GetComponent<GameManager>().drawThisCard(base.gameObject, gameObject);
-					this.gameManager.GetComponent<GameManager>().setRaycastAndrewButton(true);
+					this.gameManager.GetComponent<GameManager>().setRaycastCaltavelButton(true);
 					this.moved = false;
 					return;
 				}
@@ -282,7 +282,7 @@ public class TileScript : MonoBehaviour, IDragHandler, IEventSystemHandler, IBeg
 			}
 			this.startAnimate(this.gameManager.GetComponent<GameManager>().bankCountDisplay.transform.position);
 			this.gameManager.GetComponent<GameManager>().bankCountDisplay.transform.SetAsLastSibling();
-			this.gameManager.GetComponent<GameManager>().setRaycastAndrewButton(true);
+			this.gameManager.GetComponent<GameManager>().setRaycastCaltavelButton(true);
 		}
 		else
 		{
@@ -299,13 +299,13 @@ public class TileScript : MonoBehaviour, IDragHandler, IEventSystemHandler, IBeg
 					{
 						this.gameManager.GetComponent<GameManager>().DrawFromDiscard(3, gameObject2);
 						this.gameManager.GetComponent<GameManager>().changeStateTO(6);
-						this.gameManager.GetComponent<GameManager>().setRaycastAndrewButton(true);
+						this.gameManager.GetComponent<GameManager>().setRaycastCaltavelButton(true);
 						return;
 					}
 				}
 				this.gameManager.GetComponent<GameManager>().DrawFromDiscard(3, null);
 				this.gameManager.GetComponent<GameManager>().changeStateTO(6);
-				this.gameManager.GetComponent<GameManager>().setRaycastAndrewButton(true);
+				this.gameManager.GetComponent<GameManager>().setRaycastCaltavelButton(true);
 			}
 			else
 			{
@@ -319,7 +319,7 @@ public class TileScript : MonoBehaviour, IDragHandler, IEventSystemHandler, IBeg
 					bool flag10 = this.moved;
 					if (flag10)
 					{
-						this.gameManager.GetComponent<GameManager>().setRaycastAndrewButton(true);
+						this.gameManager.GetComponent<GameManager>().setRaycastCaltavelButton(true);
 						return;
 					}
 				}
@@ -329,7 +329,7 @@ public class TileScript : MonoBehaviour, IDragHandler, IEventSystemHandler, IBeg
 				if (flag11)
 				{
 					this.gameManager.GetComponent<GameManager>().PlaySound("tileDrop");
-					this.gameManager.GetComponent<GameManager>().setRaycastAndrewButton(true);
+					this.gameManager.GetComponent<GameManager>().setRaycastCaltavelButton(true);
 				}
 				else
 				{
@@ -348,13 +348,13 @@ public class TileScript : MonoBehaviour, IDragHandler, IEventSystemHandler, IBeg
 							if (flag14)
 							{
 								this.gameManager.GetComponent<GameManager>().changeStateTO(5);
-								this.gameManager.GetComponent<GameManager>().setRaycastAndrewButton(true);
+								this.gameManager.GetComponent<GameManager>().setRaycastCaltavelButton(true);
 								return;
 							}
 							this.gameManager.GetComponent<GameManager>().endHandCheck();
 							this.gameManager.GetComponent<GameManager>().PlaySound("tileDrop");
 							this.canBeMoved = false;
-							this.gameManager.GetComponent<GameManager>().setRaycastAndrewButton(true);
+							this.gameManager.GetComponent<GameManager>().setRaycastCaltavelButton(true);
 							return;
 						}
 						else
@@ -369,12 +369,12 @@ public class TileScript : MonoBehaviour, IDragHandler, IEventSystemHandler, IBeg
 							Debug.Log("nu");
 							// Only the card just taken from the andrew pile can be returned there,
 							// which undoes the draw and goes back to STATE 5.
-							bool flag16 = bc4.bounds.Intersects(this.gameManager.GetComponent<GameManager>().andrewDiscard.bounds) && base.gameObject == this.gameManager.GetComponent<GameManager>().player[0].GetComponent<Player>().lastDiscardTakenCard;
+							bool flag16 = bc4.bounds.Intersects(this.gameManager.GetComponent<GameManager>().caltavelDiscard.bounds) && base.gameObject == this.gameManager.GetComponent<GameManager>().player[0].GetComponent<Player>().lastDiscardTakenCard;
 							if (flag16)
 							{
-								this.gameManager.GetComponent<GameManager>().moveAndrewCardBack(false);
+								this.gameManager.GetComponent<GameManager>().moveCaltavelCardBack(false);
 								this.gameManager.GetComponent<GameManager>().changeStateTO(5);
-								this.gameManager.GetComponent<GameManager>().setRaycastAndrewButton(true);
+								this.gameManager.GetComponent<GameManager>().setRaycastCaltavelButton(true);
 								return;
 							}
 						}
@@ -392,7 +392,7 @@ public class TileScript : MonoBehaviour, IDragHandler, IEventSystemHandler, IBeg
 						this.currentHover.transform.GetChild(1).gameObject.SetActive(false);
 					}
 					this.gameManager.GetComponent<GameManager>().PlaySound(1);
-					this.gameManager.GetComponent<GameManager>().setRaycastAndrewButton(true);
+					this.gameManager.GetComponent<GameManager>().setRaycastCaltavelButton(true);
 				}
 			}
 		}

@@ -30,7 +30,7 @@ public class acvManager : MonoBehaviour
     void SignIn()
     {
         Social.localUser.Authenticate((bool success) => {
-            PlayGamesPlatform.Instance.LoadScores("LEADERBOARD_ID_PLACEHOLDER",LeaderboardStart.PlayerCentered,100,LeaderboardCollection.Public,LeaderboardTimeSpan.AllTime,(LeaderboardScoreData data)=> {
+            PlayGamesPlatform.Instance.LoadScores(GPGSIds.leaderboard_total_point,LeaderboardStart.PlayerCentered,100,LeaderboardCollection.Public,LeaderboardTimeSpan.AllTime,(LeaderboardScoreData data)=> {
                 // Stores the player's all-time public score under "exp", cast from long to int.
                 PlayerPrefs.SetInt("exp", (int)data.PlayerScore.value);
             });
