@@ -229,6 +229,8 @@ public class TranslationManager : MonoBehaviour
         // label.
         for (int i = 0; i < 5; i++){
             room[i].text = " " + sRoom[curLang] + " " + (i + 1).ToString();
+            bet[i].text = sBet[curLang];
+            win[i].text = sWin[curLang];
         }
 
         rounds.text = sRound[curLang];
@@ -240,6 +242,8 @@ public class TranslationManager : MonoBehaviour
         lead.text = sLead[curLang];
         information.text = sHowitWork[curLang] + "\n\n" + sRules[curLang] + "\n\n" + sInformation[curLang] + "\n\n" + sCopy[curLang] + "\n\n" + sQuestions[curLang];
         ok.text = sOk[curLang];
+        daily.text = sDaily[curLang];
+        ok2.text = sOk[curLang];
         removeAds.text = sNoAds[curLang];
 
 
