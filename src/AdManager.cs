@@ -54,6 +54,12 @@ public class AdManager : MonoBehaviour
         RequestInterstitial();
     }
 
+    // The video is one object for the whole app, so a destroyed scene's manager stops listening.
+    private void OnDestroy()
+    {
+        rewardBasedVideo.OnAdRewarded -= addGold;
+    }
+
     public void addGold(object sender, Reward args)
     {
         int value = PlayerPrefs.GetInt("gold");

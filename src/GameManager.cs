@@ -244,8 +244,8 @@ public class GameManager : MonoBehaviour
 
     public void setBankCardsVisibility(bool mode)
     {
-        GameObject[] allTiles = GameObject.FindGameObjectsWithTag("tile");
-        foreach (GameObject tile in allTiles)
+        // Hidden tiles are no longer found by tag, so the bank's own list is walked.
+        foreach (GameObject tile in bankTile)
         {
             if (tile.GetComponent<TileScript>().isInBank)
             {
@@ -984,7 +984,8 @@ public class GameManager : MonoBehaviour
                 {
                     if (index == 0 && UnityEngine.Random.Range(0, 3) == 0)
                     {
-                        holes++;
+                        if (holes < availableSpaces)
+                            holes++;
                     }
                     DealCardToPlayer(index, -1, null, false);
 

@@ -73,7 +73,7 @@ namespace UnityEngine
             {
                 bool engine = type.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((field.Attributes & FieldAttributes.NotSerialized) == 0 && (engine || field.IsPublic))
+                    if (!Attribute.IsDefined(field, typeof(NonSerializedAttribute)) && (engine || field.IsPublic))
                         field.SetValue(to, Remap(field.GetValue(from), map));
             }
         }

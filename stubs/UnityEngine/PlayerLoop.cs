@@ -155,7 +155,7 @@ namespace UnityEngine
         {
             foreach (Component component in transform.gameObject.components)
             {
-                if (component is MonoBehaviour)
+                if (component is MonoBehaviour && ((MonoBehaviour)component).started)
                     Call((MonoBehaviour)component, "OnDestroy");
                 component.destroyed = true;
             }
