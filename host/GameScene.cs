@@ -90,7 +90,7 @@ static class GameScene
         GameObject bank = Ui.Node("Bank", canvas, 850, 25);
         manager.bankImage = Ui.Picture("BankImage", bank, 0, 0, 110, 147);
         manager.bankShrink = Ui.Hidden("BankShrink", bank, 0, 0, 80, 110);
-        manager.finalDiscardCollider = Ui.Zone("FinalDiscard", manager.bankShrink, 0, 0, 160, 200);
+        manager.finalDiscardCollider = Ui.Zone("FinalDiscard", bank, 0, 0, 160, 200);
         manager.bankCount = Ui.Label("BankCount", canvas, "", 850, 25);
         manager.bankCountDisplay = manager.bankCount.gameObject;
         manager.joker = Ui.Picture("Indicator", canvas, -850, 25, 100, 137);

@@ -43,6 +43,12 @@ public static class Host
                     Vector3 from = Place(words, ref next, false), to = Place(words, ref next, true);
                     if (EventSystem.BeginDrag(from) == null)
                         output = "nothing to drag there\n";
+                    // The pointer moves as a hand does, a step a frame, slowing down at the end.
+                    for (float left = 0.5f; left > 0.001f; left /= 2)
+                    {
+                        PlayerLoop.Frame();
+                        EventSystem.MoveDrag(to - (to - from) * left);
+                    }
                     PlayerLoop.Frame();
                     EventSystem.MoveDrag(to);
                     PlayerLoop.Frame();
@@ -63,8 +69,19 @@ public static class Host
         {
             output = "can't do: " + line + " (" + e.Message + ")\n";
         }
+        GameObject first = FirstObject();
         PlayerLoop.Frame();
+        // A scene loaded at the end of the frame starts in the next one, before the player acts.
+        if (FirstObject() != first)
+            PlayerLoop.Frame();
         return output;
+    }
+
+    static GameObject FirstObject()
+    {
+        foreach (GameObject gameObject in PlayerLoop.AllObjects())
+            return gameObject;
+        return null;
     }
 
     static GameManager Manager()
