@@ -108,8 +108,6 @@ namespace UnityEngine
         public int layer;
         public bool activeSelf { get; internal set; }
 
-        public GameObject() : this("New Game Object") { }
-
         /// <summary>A RectTransform among the types takes the place of the Transform, as in Unity.</summary>
         public GameObject(string name, params Type[] types)
         {
@@ -151,15 +149,6 @@ namespace UnityEngine
                 if (component is T)
                     return (T)(object)component;
             return default(T);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            var found = new List<T>();
-            foreach (Component component in components)
-                if (component is T)
-                    found.Add((T)(object)component);
-            return found.ToArray();
         }
 
         /// <summary>The first active object with that name, in hierarchy order.</summary>
@@ -217,7 +206,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] Transform parentTransform;
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
@@ -228,7 +217,6 @@ namespace UnityEngine
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         List<Transform> Siblings { get { return parentTransform == null ? PlayerLoop.roots : parentTransform.children; } }
 
@@ -267,8 +255,6 @@ namespace UnityEngine
         {
             get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
         }
-
-        public Quaternion localRotation { get { return local; } set { local = value; } }
 
         public Quaternion rotation
         {

@@ -78,7 +78,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.time += Time.deltaTime;
-            Time.frameCount++;
             List<MonoBehaviour> pending;
             while ((pending = Scripts().FindAll(s => !s.started)).Count > 0)
                 foreach (MonoBehaviour script in pending)
@@ -177,7 +176,6 @@ namespace UnityEngine
     {
         public static float time;
         public static float deltaTime = 1f / 60;
-        public static int frameCount;
     }
 }
 

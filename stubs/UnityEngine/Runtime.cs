@@ -22,7 +22,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return button == 0 && mouseDown; }
     }
 
-    public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { LinuxPlayer, Android }
 
     public static class Application
     {
@@ -120,8 +120,6 @@ namespace UnityEngine
 
         /// <summary>The maximum is exclusive, and min is returned when the range is empty.</summary>
         public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
-
-        public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
     }
 
     public class Texture : Object
@@ -129,7 +127,7 @@ namespace UnityEngine
         public int width, height;
     }
 
-    public enum TextureFormat { RGB24, RGBA32 }
+    public enum TextureFormat { RGB24 }
 
     public class Texture2D : Texture
     {
@@ -149,9 +147,6 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100); }
 
         /// <summary>Throws when the rectangle leaves the texture, as Unity does.</summary>
@@ -159,7 +154,7 @@ namespace UnityEngine
         {
             if (rect.x < 0 || rect.y < 0 || rect.xMax > texture.width || rect.yMax > texture.height)
                 throw new ArgumentException("Could not create sprite (" + rect.x + ", " + rect.y + ", " + rect.width + ", " + rect.height + ") from a " + texture.width + "x" + texture.height + " texture.");
-            return new Sprite { texture = texture, rect = rect };
+            return new Sprite();
         }
     }
 
