@@ -335,7 +335,10 @@ public class Game
         Play.Do("drag hand 27 DiscardZone");
         Play.UntilMyDraw();
         Play.Do("drag bank hand 29", "wait 1", "click OpenSeq", "wait 2");
-        Assert.Contains("TopScore0: -101\n", Play.Do("click FinalButton", "wait 1", "show"));
+        PlayerPrefs.SetInt("remove", 1); // bought in the shop (Menu tests): no interstitial
+        shown = Play.Do("click FinalButton", "wait 1", "show");
+        Assert.Contains("TopScore0: -101\n", shown);
+        Assert.DoesNotContain("[ad] interstitial", shown);
     }
 
     [Fact] // G12
