@@ -78,15 +78,14 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.time += Time.deltaTime;
-            List<MonoBehaviour> pending;
-            while ((pending = Scripts().FindAll(s => !s.started)).Count > 0)
-                foreach (MonoBehaviour script in pending)
+            List<MonoBehaviour> scripts;
+            while ((scripts = Scripts()).Exists(s => !s.started))
+                foreach (MonoBehaviour script in scripts.FindAll(s => !s.started))
                     if (Live(script) && !script.started)
                     {
                         script.started = true;
                         Call(script, "Start");
                     }
-            List<MonoBehaviour> scripts = Scripts();
             foreach (MonoBehaviour script in scripts)
                 if (Live(script))
                     Call(script, "Update");
