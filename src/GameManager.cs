@@ -244,7 +244,7 @@ public class GameManager : MonoBehaviour
 
     public void setBankCardsVisibility(bool mode)
     {
-        // Hidden tiles are no longer found by tag, so the bank's own list is walked.
+        // Inactive tiles are not found by tag, so the bank's own list is walked.
         foreach (GameObject tile in bankTile)
         {
             if (tile.GetComponent<TileScript>().isInBank)

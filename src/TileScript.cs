@@ -362,12 +362,12 @@ public class TileScript : MonoBehaviour, IDragHandler, IEventSystemHandler, IBeg
 							bool flag15 = bc4.bounds.Intersects(this.gameManager.GetComponent<GameManager>().finalDiscardCollider.bounds);
 							if (flag15)
 							{
-								// No return follows, so after endTheTurn the andrew-discard check
+								// No return follows, so after endTheTurn the caltavel-discard check
 								// still runs and the tile may still be animated back.
 								this.endTheTurn();
 							}
 							Debug.Log("nu");
-							// Only the card just taken from the andrew pile can be returned there,
+							// Only the card just taken from the caltavel pile can be returned there,
 							// which undoes the draw and goes back to STATE 5.
 							bool flag16 = bc4.bounds.Intersects(this.gameManager.GetComponent<GameManager>().caltavelDiscard.bounds) && base.gameObject == this.gameManager.GetComponent<GameManager>().player[0].GetComponent<Player>().lastDiscardTakenCard;
 							if (flag16)
