@@ -184,7 +184,6 @@ static class GameScene
         Text wonTitle = Ui.Label("WonTitle", manager.won, "", 0, 200);
         translation.scoreTable = new[] { scoreTitle, wonTitle };
         translation.playAgain = new[] { playAgain, Ui.LabelOf(Ui.Button("WonPlayAgain", manager.won, "", 0, -200, manager.playAgain)) };
-        Ui.Label("LostTitle", manager.lost, "", 0, 200);
         manager.reallyQuit = Ui.Hidden("QuitDialog", end, 0, 0, 800, 400);
         translation.wannaQuit = Ui.Label("QuitQuestion", manager.reallyQuit, "", 0, 100);
         translation.yes = Ui.LabelOf(Ui.Button("QuitYes", manager.reallyQuit, "", -150, -100, manager.goToMainMenu));

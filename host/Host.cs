@@ -79,7 +79,7 @@ public static class Host
 
     static GameObject FirstObject()
     {
-        foreach (GameObject gameObject in PlayerLoop.AllObjects())
+        foreach (GameObject gameObject in PlayerLoop.Objects(false))
             return gameObject;
         return null;
     }
@@ -127,7 +127,7 @@ public static class Host
         else
         {
             GameObject found = null;
-            foreach (GameObject gameObject in PlayerLoop.AllObjects())
+            foreach (GameObject gameObject in PlayerLoop.Objects(false))
                 if (found == null && gameObject.name == word)
                     found = gameObject;
             if (found == null)
@@ -155,7 +155,7 @@ public static class Host
     public static string Show()
     {
         var screen = new StringBuilder();
-        foreach (GameObject gameObject in PlayerLoop.ActiveObjects())
+        foreach (GameObject gameObject in PlayerLoop.Objects(true))
         {
             Text text = gameObject.GetComponent<Text>();
             if (text != null && text.enabled && text.text.Trim() != "")

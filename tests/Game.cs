@@ -104,7 +104,7 @@ public class Game
         Assert.Equal(new[] { 22, 21, 21, 21 }, Hands());
         Assert.Equal(22, gm.line.Count(l => l.GetComponent<LineBoard>().size == 13));
         Assert.Equal(33, gm.line.Count(l => l.GetComponent<LineBoard>().size == 2));
-        var tiles = PlayerLoop.AllObjects().Where(o => o.tag == "tile").Select(o => o.GetComponent<TileScript>()).ToList();
+        var tiles = PlayerLoop.Objects(false).Where(o => o.tag == "tile").Select(o => o.GetComponent<TileScript>()).ToList();
         Assert.Equal(105, tiles.Count);
         Assert.Equal(2, tiles.Count(t => t.isJoker && t.number == gm.jokerValue + 2 && t.color == gm.jokerColor + 1));
         Assert.Equal(2, tiles.Count(t => t.isFalseJoker));

@@ -17,12 +17,10 @@ namespace GoogleMobileAds.Api
         public static readonly AdSize Banner = new AdSize();
     }
 
-    public enum AdPosition { Top, Bottom }
+    public enum AdPosition { Bottom }
 
     public class Reward : EventArgs
     {
-        public string Type;
-        public double Amount;
     }
 
     /// <summary>A banner is shown as soon as it has loaded, as the SDK does, until it is hidden.</summary>
@@ -68,7 +66,7 @@ namespace GoogleMobileAds.Api
             Console.WriteLine("[ad] rewarded video shown");
             loaded = false;
             if (OnAdRewarded != null)
-                OnAdRewarded(this, new Reward { Type = "coins", Amount = 20 });
+                OnAdRewarded(this, new Reward());
         }
     }
 }

@@ -17,11 +17,11 @@ namespace GooglePlayGames.BasicApi
         }
     }
 
-    public enum LeaderboardStart { TopScores, PlayerCentered }
+    public enum LeaderboardStart { PlayerCentered }
 
-    public enum LeaderboardCollection { Public, Social }
+    public enum LeaderboardCollection { Public }
 
-    public enum LeaderboardTimeSpan { Daily, Weekly, AllTime }
+    public enum LeaderboardTimeSpan { AllTime }
 
     public class LeaderboardScoreData
     {

@@ -154,7 +154,7 @@ namespace UnityEngine
         /// <summary>The first active object with that name, in hierarchy order.</summary>
         public static GameObject Find(string name)
         {
-            foreach (GameObject gameObject in PlayerLoop.ActiveObjects())
+            foreach (GameObject gameObject in PlayerLoop.Objects(true))
                 if (gameObject.name == name)
                     return gameObject;
             return null;
@@ -163,7 +163,7 @@ namespace UnityEngine
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             var found = new List<GameObject>();
-            foreach (GameObject gameObject in PlayerLoop.ActiveObjects())
+            foreach (GameObject gameObject in PlayerLoop.Objects(true))
                 if (gameObject.tag == tag)
                     found.Add(gameObject);
             return found.ToArray();
@@ -184,7 +184,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return owner; } internal set { owner = value; } }
         public Transform transform { get { return owner.transform; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
+        public string tag { get { return owner.tag; } }
         public override string name { get { return owner.name; } set { owner.name = value; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
@@ -275,7 +275,7 @@ namespace UnityEngine
             return position + Turn(Vector3.Scale(lossyScale, point), rotation.eulerAngles.z);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 point)
+        Vector3 InverseTransformPoint(Vector3 point)
         {
             Vector3 turned = Turn(point - position, -rotation.eulerAngles.z), scale = lossyScale;
             return new Vector3(Divide(turned.x, scale.x), Divide(turned.y, scale.y), Divide(turned.z, scale.z));

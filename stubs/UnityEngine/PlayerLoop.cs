@@ -26,23 +26,8 @@ namespace UnityEngine
         internal static List<Invocation> invokes = new List<Invocation>();
         static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
-        /// <summary>Every object, active or not, in hierarchy order.</summary>
-        public static IEnumerable<GameObject> AllObjects()
-        {
-            var stack = new Stack<Transform>();
-            for (int i = roots.Count - 1; i >= 0; i--)
-                stack.Push(roots[i]);
-            while (stack.Count > 0)
-            {
-                Transform transform = stack.Pop();
-                yield return transform.gameObject;
-                for (int i = transform.children.Count - 1; i >= 0; i--)
-                    stack.Push(transform.children[i]);
-            }
-        }
-
-        /// <summary>The active objects in hierarchy order, as Unity's finds see them.</summary>
-        public static List<GameObject> ActiveObjects()
+        /// <summary>The objects in hierarchy order: every one, or the active ones as Unity's finds see them.</summary>
+        public static List<GameObject> Objects(bool activeOnly)
         {
             var found = new List<GameObject>();
             var stack = new Stack<Transform>();
@@ -51,7 +36,7 @@ namespace UnityEngine
             while (stack.Count > 0)
             {
                 Transform transform = stack.Pop();
-                if (!transform.gameObject.activeSelf)
+                if (activeOnly && !transform.gameObject.activeSelf)
                     continue;
                 found.Add(transform.gameObject);
                 for (int i = transform.children.Count - 1; i >= 0; i--)
@@ -63,7 +48,7 @@ namespace UnityEngine
         static List<MonoBehaviour> Scripts()
         {
             var scripts = new List<MonoBehaviour>();
-            foreach (GameObject gameObject in ActiveObjects())
+            foreach (GameObject gameObject in Objects(true))
                 foreach (Component component in gameObject.components)
                     if (component is MonoBehaviour && ((MonoBehaviour)component).enabled)
                         scripts.Add((MonoBehaviour)component);

@@ -105,7 +105,7 @@ namespace UnityEngine.EventSystems
     {
         public Vector2 position;
         public RaycastResult pointerCurrentRaycast;
-        public GameObject pointerDrag;
+        internal GameObject pointerDrag;
     }
 
     /// <summary>
@@ -127,10 +127,10 @@ namespace UnityEngine.EventSystems
         }
 
         /// <summary>The topmost active object under the point that takes drags, or null.</summary>
-        public static GameObject DragTargetAt(Vector2 point)
+        static GameObject DragTargetAt(Vector2 point)
         {
             GameObject top = null;
-            foreach (GameObject gameObject in PlayerLoop.ActiveObjects())
+            foreach (GameObject gameObject in PlayerLoop.Objects(true))
             {
                 RectTransform rect = gameObject.transform as RectTransform;
                 UI.Graphic graphic = gameObject.GetComponent<UI.Graphic>();
