@@ -149,8 +149,9 @@ public static class Host
     }
 
     /// <summary>
-    /// The screen as text: each active Text in hierarchy order, and in the Game scene the rack, the
-    /// board lines that hold tiles, the top of each discard pile and the bank.
+    /// The screen as text: each active Text in hierarchy order, and in the Game scene the rack (a
+    /// tile lit by the easy-mode hint ends in +), the board lines that hold tiles, the top of each
+    /// discard pile and the bank.
     /// </summary>
     public static string Show()
     {
@@ -169,7 +170,11 @@ public static class Host
         {
             var slots = new List<string>();
             for (int i = 15 * row; i < 15 * row + 15; i++)
-                slots.Add(Face(manager.handTileHolder[0][i]));
+            {
+                GameObject tile = manager.handTileHolder[0][i].GetComponent<TileHolder>().tile;
+                bool lit = tile != null && tile.GetComponent<Image>().color.Equals(manager.highLightColor);
+                slots.Add(Face(manager.handTileHolder[0][i]) + (lit ? "+" : ""));
+            }
             screen.Append("rack " + row + ": " + string.Join(" ", slots) + "\n");
         }
         for (int i = 0; i < manager.line.Count; i++)
