@@ -308,11 +308,8 @@ public class Game
     {
         var log = new StringWriter();
         Console.SetError(log);
-        Play.Game(1);
+        ToMyDraw(Whole, 27);
         int gold = PlayerPrefs.GetInt("gold"), exp = PlayerPrefs.GetInt("exp"), bet = PlayerPrefs.GetInt("bet");
-        Play.Rack(Whole);
-        Play.Do("drag hand 27 DiscardZone");
-        Play.UntilMyDraw();
         Play.Do("drag bank hand 29", "wait 1", "click OpenSeq", "wait 2");
         Assert.Equal(1, Gm.getHandCount(0));
         int[] owed = Enumerable.Range(0, 4).Select(i => Seat(i).points + Owed(i)).ToArray();
@@ -330,10 +327,7 @@ public class Game
         Assert.Contains(GPGSIds.achievement_win_10_game_in_room_1 + "\t10", kept);
         Assert.Contains("[analytics] Won a game", log.ToString());
 
-        Play.Game(2);
-        Play.Rack(Whole);
-        Play.Do("drag hand 27 DiscardZone");
-        Play.UntilMyDraw();
+        ToMyDraw(2, Whole, 27);
         Play.Do("drag bank hand 29", "wait 1", "click OpenSeq", "wait 2");
         PlayerPrefs.SetInt("remove", 1); // bought in the shop (Menu tests): no interstitial
         shown = Play.Do("click FinalButton", "wait 1", "show");
@@ -400,13 +394,9 @@ public class Game
     [Fact] // G15
     public void EasyHighlightsTilesThatFitTheBoardAndHardDoesNot()
     {
-        DrawAndOpenRuns();
-        Assert.Equal(Gm.highLightColor, InSlot(17).GetComponent<Image>().color);
-        Assert.Equal(Color.white, InSlot(16).GetComponent<Image>().color);
-
-        DrawAndOpenRuns(Runs, "click Hard");
+        Assert.Contains("rack 1: . 5K 9R+ 3R ", DrawAndOpenRuns());
+        Assert.Contains("rack 1: . 5K 9R 3R ", DrawAndOpenRuns(Runs, "click Hard"));
         Assert.True(Seat(0).opened);
-        Assert.Equal(Color.white, InSlot(17).GetComponent<Image>().color);
     }
 
     [Fact] // G16

@@ -7,11 +7,19 @@ using Xunit;
 /// <summary>The rules that the jobs rest on, through GameManager and TileScript, with no scene.</summary>
 public class Rules
 {
-    readonly GameManager manager = new GameObject("GameManager").AddComponent<GameManager>();
+    readonly GameManager manager = Inactive("GameManager").AddComponent<GameManager>();
+
+    /// <summary>Inactive, so that a later test's frames don't start its scripts.</summary>
+    static GameObject Inactive(string name)
+    {
+        var gameObject = new GameObject(name);
+        gameObject.SetActive(false);
+        return gameObject;
+    }
 
     static GameObject Tile(int number, int color, bool joker = false)
     {
-        var tile = new GameObject("Tile").AddComponent<TileScript>();
+        var tile = Inactive("Tile").AddComponent<TileScript>();
         tile.number = number;
         tile.color = color;
         tile.isJoker = joker;
