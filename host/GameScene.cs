@@ -24,7 +24,7 @@ static class GameScene
         manager.newSound = new[] { new AudioClip(), new AudioClip(), new AudioClip(), new AudioClip() };
         manager.stones = new Texture2D(910, 500);
         manager.highLightColor = new Color(0.6f, 1f, 0.6f);
-        manager.blue = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
+        manager.blue = Ui.Placeholder();
 
         // Prefabs: the tile, the tile holder and the board line
         Image tile = Ui.Picture("Tile", prefabs, 0, 0, 100, 137);

@@ -44,7 +44,7 @@ static class MenuScene
         Button music = Ui.Button("Music", main, "", -860, 280, settings.changeMusicVolume);
         settings.musicSprite = music;
         settings.musicOn = Ui.Blank;
-        settings.musicOff = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
+        settings.musicOff = Ui.Placeholder();
 
         // Set bet: five rooms, the rounds and the reward video
         menu.setBetScreen = setBetScreen;

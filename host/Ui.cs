@@ -7,15 +7,21 @@ static class Ui
 {
     static Sprite blank;
 
-    /// <summary>A blank placeholder for missing art.</summary>
+    /// <summary>The blank placeholder shared by missing art.</summary>
     public static Sprite Blank
     {
         get
         {
             if (blank == null)
-                blank = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
+                blank = Placeholder();
             return blank;
         }
+    }
+
+    /// <summary>A blank placeholder of its own, for art that must tell itself apart from the rest.</summary>
+    public static Sprite Placeholder()
+    {
+        return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
     }
 
     /// <summary>The canvas, centred on the 1920 by 1080 screen at scale 1.</summary>
