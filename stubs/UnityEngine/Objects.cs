@@ -281,6 +281,13 @@ namespace UnityEngine
             return new Vector3(Divide(turned.x, scale.x), Divide(turned.y, scale.y), Divide(turned.z, scale.z));
         }
 
+        /// <summary>A box of the size times the lossy scale, around the world position.</summary>
+        internal Bounds Box(Vector2 size)
+        {
+            Vector3 scale = lossyScale;
+            return new Bounds(position, new Vector3(Math.Abs(size.x * scale.x), Math.Abs(size.y * scale.y), 0));
+        }
+
         static Vector3 Turn(Vector3 v, float degrees)
         {
             double radians = degrees * Math.PI / 180, cos = Math.Cos(radians), sin = Math.Sin(radians);
@@ -300,14 +307,7 @@ namespace UnityEngine
         public Vector2 sizeDelta = new Vector2(100, 100);
 
         /// <summary>The world-space rectangle, centred on the position.</summary>
-        public Bounds worldBounds
-        {
-            get
-            {
-                Vector3 scale = lossyScale;
-                return new Bounds(position, new Vector3(Math.Abs(sizeDelta.x * scale.x), Math.Abs(sizeDelta.y * scale.y), 0));
-            }
-        }
+        public Bounds worldBounds { get { return Box(sizeDelta); } }
 
         internal override void CopyLocal(Transform source)
         {

@@ -201,14 +201,7 @@ namespace UnityEngine
     {
         public Vector2 size = new Vector2(1, 1);
 
-        public Bounds bounds
-        {
-            get
-            {
-                Vector3 scale = transform.lossyScale;
-                return new Bounds(transform.position, new Vector3(Math.Abs(size.x * scale.x), Math.Abs(size.y * scale.y), 0));
-            }
-        }
+        public Bounds bounds { get { return transform.Box(size); } }
     }
 
     public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera }
