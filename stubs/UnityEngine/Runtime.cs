@@ -42,7 +42,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Kept in a text file, one "key, type, value" line each, so that a later start sees what an
+    /// Kept in a text file, a line each (key, tab, value), so that a later start sees what an
     /// earlier one saved. The file is PlayerPrefs.txt in the working directory unless path is set.
     /// </summary>
     public static class PlayerPrefs
@@ -63,21 +63,18 @@ namespace UnityEngine
                         foreach (string line in File.ReadAllLines(file))
                         {
                             string[] parts = line.Split('\t');
-                            values[Unescape(parts[0])] = Unescape(parts[1]);
+                            values[parts[0]] = parts[1];
                         }
                 }
                 return values;
             }
         }
 
-        static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n"); }
-        static string Unescape(string s) { return s.Replace("\\n", "\n").Replace("\\t", "\t").Replace("\\\\", "\\"); }
-
         static void Save()
         {
             var lines = new List<string>();
             foreach (KeyValuePair<string, string> pair in Values)
-                lines.Add(Escape(pair.Key) + "\t" + Escape(pair.Value));
+                lines.Add(pair.Key + "\t" + pair.Value);
             File.WriteAllLines(file, lines);
         }
 
