@@ -94,6 +94,7 @@ public class AdManager : MonoBehaviour
             {
                 interstitial.Show();
             }
+            RequestInterstitial();
         }
         
     }

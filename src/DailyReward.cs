@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -36,9 +37,9 @@ public class DailyReward : MonoBehaviour {
         else
         {
             string storedDate = PlayerPrefs.GetString("PlayDate");
-            // Convert.ToString and Convert.ToDateTime both use the current culture, so the stored
-            // text only parses back under the culture that wrote it.
-            oldDate = Convert.ToDateTime(storedDate);
+            // The date is written and read in the invariant culture, so a change of the device's
+            // language or region still reads it back.
+            oldDate = Convert.ToDateTime(storedDate, CultureInfo.InvariantCulture);
 
             Debug.Log("LastDay: " + oldDate);
 
@@ -59,7 +60,7 @@ public class DailyReward : MonoBehaviour {
 
     public void saveNewDate()
     {
-        string currentDate = Convert.ToString(newDate);
+        string currentDate = Convert.ToString(newDate, CultureInfo.InvariantCulture);
 
         PlayerPrefs.SetString("PlayDate", currentDate);
     }

@@ -212,6 +212,7 @@ public class GameManager : MonoBehaviour
         else
         {
             topLeft.transform.GetChild(0).transform.localPosition = new Vector2(675, 500);
+            topLeft.transform.GetChild(1).transform.localPosition = new Vector2(475, 500);
             topLeft.transform.GetChild(2).transform.localPosition = new Vector2(785, 500);
             topLeft.transform.GetChild(3).transform.localPosition = new Vector2(885, 500);
             topLeft.transform.GetChild(4).transform.localPosition = new Vector2(585, 500);
@@ -290,7 +291,7 @@ public class GameManager : MonoBehaviour
         }
         if (lost.activeSelf)
         {
-            won.transform.parent.SetAsLastSibling();
+            lost.transform.parent.SetAsLastSibling();
         }
         if (finalScorePanel.activeSelf)
         {
@@ -403,7 +404,7 @@ public class GameManager : MonoBehaviour
                 setPlayer0(true);
                 // The refresh countdown is counted in frames. Update calls highLightPossibleIsle
                 // when it reaches zero.
-                mustRefreshHigh = 5 * PlayerPrefs.GetInt("time");
+                mustRefreshHigh = 5 * (PlayerPrefs.HasKey("time") ? PlayerPrefs.GetInt("time") : 2);
             }
             gamePanel.text = "Player's " + (currentPlayerID + 1) + " turn!\n";
             if (!player[currentPlayerID].GetComponent<Player>().opened)
@@ -703,10 +704,10 @@ public class GameManager : MonoBehaviour
     /// </summary>
     private void GenerateTiles()
     {
-        // The maximum is exclusive, so the indicator value is 0..11 and the colour 0..2. Number is
+        // The maximum is exclusive, so the indicator value is 0..11 and the colour 0..3. Number is
         // i+1, so the joker is the tile whose number is indicator+2.
         jokerValue = UnityEngine.Random.Range(0, MAX_VALUE - 1);
-        jokerColor = UnityEngine.Random.Range(0, 3);
+        jokerColor = UnityEngine.Random.Range(0, NUMBER_OF_COLORS);
         for (int times = 0; times < 2; times++)
         {
             for (int i = 0; i < MAX_VALUE; i++)
@@ -890,7 +891,7 @@ public class GameManager : MonoBehaviour
                     if (nr2 < 3)
                     {
                         int startNumber = UnityEngine.Random.Range(3, 10);
-                        int color = UnityEngine.Random.Range(0, 4);
+                        int color = UnityEngine.Random.Range(1, 5);
                         int length = UnityEngine.Random.Range(4, 6);
                         // The loop is inclusive, so a run has length+1 tiles. Missing tiles are
                         // skipped silently.
@@ -921,9 +922,8 @@ public class GameManager : MonoBehaviour
                         int length = UnityEngine.Random.Range(3, 5);
                         for (int check = 0; check < length; check++)
                         {
-                            // check is used as a colour here, and the stored colours are 1..4, so
-                            // colour 0 never matches and at most three colours are found.
-                            int cardIndex = searchForCard(check, val);
+                            // The stored colours are 1..4.
+                            int cardIndex = searchForCard(check + 1, val);
                             if (cardIndex != -1)
                             {
                                 if (getHandCount(index) < 21)
@@ -942,7 +942,7 @@ public class GameManager : MonoBehaviour
                         for (int check = 0; check < length; check++)
                         {
                             int val = UnityEngine.Random.Range(1, 8);
-                            int color = UnityEngine.Random.Range(0, 4);
+                            int color = UnityEngine.Random.Range(1, 5);
                             int cardIndex = searchForCard(color, val);
                             if (cardIndex != -1)
                             {
@@ -2114,12 +2114,11 @@ public class GameManager : MonoBehaviour
                 }
             }
         }
+        remaining = pairs.Count;
         if (open)
         {
             if (pairs.Count >= numOfPairsTarget || player[playerID].GetComponent<Player>().opened)
             {
-                // remaining is never incremented here, so this check and the 20-tile check further
-                // down compare against 0.
                 if (remaining * 2 < getHandCount(playerID))
                 {
                     if (player[playerID].GetComponent<Player>().opened || checkIfCardWasUsed(player[playerID].GetComponent<Player>().lastDiscardTakenCard, pairs))

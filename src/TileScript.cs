@@ -433,7 +433,7 @@ public class TileScript : MonoBehaviour, IDragHandler, IEventSystemHandler, IBeg
 		Debug.Log("tester aspect for 4:3" + Camera.main.aspect);
 		// A 4:3 screen, matched by the listed resolutions or by aspect, holds the dragged tile 100
 		// below the pointer. Every other screen holds it 95 above.
-		bool flag = (Screen.width == 1024 && Screen.height == 768) || (Screen.width == 2224 && Screen.height == 1668) || (Screen.width == 2732 && Screen.height == 2048) || (Screen.width == 2048 && Screen.height == 1536) || Camera.main.aspect == 1.333333;
+		bool flag = (Screen.width == 1024 && Screen.height == 768) || (Screen.width == 2224 && Screen.height == 1668) || (Screen.width == 2732 && Screen.height == 2048) || (Screen.width == 2048 && Screen.height == 1536) || Mathf.Abs(Camera.main.aspect - 1.333333f) < 0.001f;
 		if (flag)
 		{
 			this.verticalOffset = -100f;
@@ -754,6 +754,11 @@ public class TileScript : MonoBehaviour, IDragHandler, IEventSystemHandler, IBeg
 								break;
 							}
 						}
+						// A full line has no slot for the tile, so it stays where it was.
+						if (!flag8)
+						{
+							return false;
+						}
 					}
 				}
 			}
@@ -805,6 +810,8 @@ public class TileScript : MonoBehaviour, IDragHandler, IEventSystemHandler, IBeg
 				bool isJoker = currentHover.GetComponent<TileHolder>().tile.GetComponent<TileScript>().isJoker;
 				if (isJoker)
 				{
+					int number = currentHover.GetComponent<TileHolder>().tile.GetComponent<TileScript>().number;
+					int color = currentHover.GetComponent<TileHolder>().tile.GetComponent<TileScript>().color;
 					currentHover.GetComponent<TileHolder>().tile.GetComponent<TileScript>().isJoker = false;
 					currentHover.GetComponent<TileHolder>().tile.GetComponent<TileScript>().number = this.number;
 					currentHover.GetComponent<TileHolder>().tile.GetComponent<TileScript>().color = this.color;
@@ -824,8 +831,10 @@ public class TileScript : MonoBehaviour, IDragHandler, IEventSystemHandler, IBeg
 						result = true;
 						return result;
 					}
-					// The joker flag is restored on failure.
+					// The joker, its number and its colour are restored on failure.
 					currentHover.GetComponent<TileHolder>().tile.GetComponent<TileScript>().isJoker = true;
+					currentHover.GetComponent<TileHolder>().tile.GetComponent<TileScript>().number = number;
+					currentHover.GetComponent<TileHolder>().tile.GetComponent<TileScript>().color = color;
 				}
 				result = false;
 			}

@@ -19,7 +19,7 @@ public class ToastManager : MonoBehaviour
         // Each call makes a new toast object, so several messages can be on screen at once; each
         // one destroys itself.
         GameObject login = Instantiate(customToastPrefab);
-        login.transform.SetParent(canvas.transform);
+        login.transform.SetParent(canvas.transform, false);
 
         // Last sibling draws on top of the canvas's other children.
         login.transform.SetAsLastSibling();

@@ -8,6 +8,7 @@ public class Zoom : MonoBehaviour
     int resWidth = 1920;
     int resHeight = 1080;
     private Texture2D _screenShot;
+    private Sprite screenImg;
     public Image img;
     public GameObject card;
     public GameObject grid;
@@ -47,6 +48,7 @@ public class Zoom : MonoBehaviour
     public void TakeScreenShot()
     {
         Destroy(_screenShot);
+        Destroy(screenImg);
         RenderTexture rt = new RenderTexture(resWidth, resHeight, 1);
         _camera.targetTexture = rt;
         _screenShot = new Texture2D(resWidth, resHeight, TextureFormat.RGB24, false);
@@ -65,7 +67,7 @@ public class Zoom : MonoBehaviour
         Destroy(rt);
         try
         {
-            Sprite screenImg = Sprite.Create(_screenShot, new Rect(card.transform.localPosition.x + Screen.width / 2 - 100, card.transform.localPosition.y + Screen.height / 2 + 10, 150, 150), new Vector2(0, 0));
+            screenImg = Sprite.Create(_screenShot, new Rect(card.transform.localPosition.x + Screen.width / 2 - 100, card.transform.localPosition.y + Screen.height / 2 + 10, 150, 150), new Vector2(0, 0));
             img.sprite = screenImg;
             img.transform.position = card.transform.position + new Vector3(0, 150, 0);
         }

@@ -242,6 +242,10 @@ public class Game
         Assert.True(Line(screen, ": 3Y 3Y") >= 22);
         Assert.Contains("RequiredPairs: 6\n", screen);
         Assert.Equal(12, Gm.getHandCount(0));
+        // A full pair line takes no tile and keeps its own.
+        int pair = Line(screen, ": 3Y 3Y");
+        Assert.Contains("board " + pair + ": 3Y 3Y\n", Play.Do("drag hand 16 board " + pair + " 0", "show"));
+        Assert.Equal(12, Gm.getHandCount(0));
     }
 
     [Fact] // G8
@@ -250,6 +254,12 @@ public class Game
         string screen = DrawAndOpenRuns(Runs.Replace("13R", "J*").Replace("13B", "13R"));
         int line = Line(screen, "10R 11R 12R J*");
         Assert.True(line >= 0);
+        // A tile that can't take the joker's place leaves it as it was.
+        TileScript joker = Gm.line[line].GetComponent<LineBoard>().tileHolder[12].GetComponent<TileHolder>().tile.GetComponent<TileScript>();
+        int color = joker.color;
+        Play.Do("drag hand 16 board " + line + " 8");
+        Assert.Equal(5, InSlot(16).number);
+        Assert.Equal(color, joker.color);
         screen = Play.Do("drag hand 17 board " + line + " 8", "show");
         Assert.Contains("board " + line + ": . . . . . . . . 9R 10R 11R 12R J*\n", screen);
 
@@ -414,7 +424,9 @@ public class Game
     public void AToastFadesAndGoesAfterThreeSeconds()
     {
         Play.Game(1);
+        GameObject.Find("Canvas").transform.localScale = new Vector3(0.5f, 0.5f, 1);
         Assert.Contains("ToastText: First round you can not open!\n", Play.Do("click OpenMode", "click Runs", "show"));
+        Assert.Equal(1f, GameObject.Find("ToastText").transform.parent.localScale.x);
         Play.Do("wait 2.5");
         Assert.InRange(GameObject.Find("ToastText").GetComponent<Text>().color.a, 0.01f, 0.99f);
         Assert.DoesNotContain("ToastText", Play.Do("wait 0.6", "show"));

@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -32,12 +34,19 @@ public class Menu
     [Fact]
     public void TheDailyGiftGivesFiftyGoldOncePerDay()
     {
+        var log = new StringWriter();
+        Console.SetError(log);
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Assert.Contains("GiftText: Daily Gift!", Play.Start("show"));
         Assert.Equal(550, Gold());
         Assert.DoesNotContain("GiftText", Play.Do("click GiftOk", "show"));
+        CultureInfo.CurrentCulture = new CultureInfo("en-US"); // the device's region changes
         Assert.DoesNotContain("GiftText", Play.Restart("show"));
+        CultureInfo.CurrentCulture = culture;
+        Assert.DoesNotContain("FormatException", log.ToString());
         Assert.Equal(550, Gold());
-        PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now.AddDays(-2)));
+        PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now.AddDays(-2), CultureInfo.InvariantCulture));
         Assert.Contains("GiftText: Daily Gift!", Play.Restart("show"));
         Assert.Equal(600, Gold());
     }
