@@ -8,7 +8,6 @@ using UnityEngine.SceneManagement;
 public class GameManager : MonoBehaviour
 {
     public Color highLightColor;
-    [Header("Update 2")]
     public Button zoomButton;
     bool isZoomed = false;
 
@@ -154,8 +153,6 @@ public class GameManager : MonoBehaviour
     //Caltavel
     public Button CaltavelButton;
 
-    //Gui elements update 1
-    [Header("New GUI Elements")]
     public Button sortSeq;
     public Button sortPair;
     public Button openSeq;
@@ -372,7 +369,7 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// This is the single place where state changes. Each branch sets the panel text and, for
-    /// computer players, schedules that player's action after randomTime seconds. HAND_END advances
+    /// computer players, schedules that player's action after aiDelay seconds. HAND_END advances
     /// the player in turn from 0 to 3 and wraps.
     /// </summary>
     public void changeStateTO(int targetSTATE)
@@ -387,7 +384,7 @@ public class GameManager : MonoBehaviour
             gamePanel.text += "Draw a tile from bank or from discard!";
             if (currentPlayerID != 0)
             {
-                Invoke("DrawFromRandomZone", randomTime());
+                Invoke("DrawFromRandomZone", aiDelay());
             }
 
             return;
@@ -420,7 +417,7 @@ public class GameManager : MonoBehaviour
 
             if (currentPlayerID != 0)
             {
-                Invoke("AIPlace", randomTime());
+                Invoke("AIPlace", aiDelay());
             }
 
             return;
@@ -439,7 +436,7 @@ public class GameManager : MonoBehaviour
             gamePanel.text += "Discard a card!";
             if (currentPlayerID != 0)
             {
-                Invoke("RandomDiscard", randomTime());
+                Invoke("RandomDiscard", aiDelay());
             }
             else
             {
@@ -883,12 +880,12 @@ public class GameManager : MonoBehaviour
 
             if (index != 0)
             {
-                int nr = UnityEngine.Random.Range(6, 8);
-                for (int helper = 0; helper < nr; helper++)
+                int groupCount = UnityEngine.Random.Range(6, 8);
+                for (int group = 0; group < groupCount; group++)
                 {
-                    int nr2 = UnityEngine.Random.Range(0, 8);
-                    Debug.Log("tipul este " + nr2);
-                    if (nr2 < 3)
+                    int groupKind = UnityEngine.Random.Range(0, 8);
+                    Debug.Log("tipul este " + groupKind);
+                    if (groupKind < 3)
                     {
                         int startNumber = UnityEngine.Random.Range(3, 10);
                         int color = UnityEngine.Random.Range(1, 5);
@@ -912,7 +909,7 @@ public class GameManager : MonoBehaviour
                         }
 
                     }
-                    else if (nr2 < 7)
+                    else if (groupKind < 7)
                     {
                         int val = UnityEngine.Random.Range(7, 14);
                         if (index == 0)
@@ -1082,23 +1079,23 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void moveCaltavelCardBack(bool withPenalty)
     {
-        GameObject newMoved = player[currentPlayerID].GetComponent<Player>().lastDiscardTakenCard;
+        GameObject tile = player[currentPlayerID].GetComponent<Player>().lastDiscardTakenCard;
 
         int playerZone = currentPlayerID - 1;
         if (playerZone == -1)
             playerZone = 3;
-        MoveTile(newMoved, player[currentPlayerID].GetComponent<Player>().tile, discard[playerZone], currentPlayerID);
+        MoveTile(tile, player[currentPlayerID].GetComponent<Player>().tile, discard[playerZone], currentPlayerID);
         if (currentPlayerID != -1)
         {
-            newMoved.GetComponent<TileScript>().tileHolder.GetComponent<TileHolder>().tile = null;
-            newMoved.GetComponent<TileScript>().tileHolder = null;
+            tile.GetComponent<TileScript>().tileHolder.GetComponent<TileHolder>().tile = null;
+            tile.GetComponent<TileScript>().tileHolder = null;
         }
-        newMoved.GetComponent<TileScript>().owner = -1;
-        newMoved.GetComponent<TileScript>().isHand = false;
+        tile.GetComponent<TileScript>().owner = -1;
+        tile.GetComponent<TileScript>().isHand = false;
 
-        newMoved.transform.parent = discardDraw[playerZone].transform.parent.GetChild(1);
-        newMoved.transform.SetAsLastSibling();
-        newMoved.GetComponent<TileScript>().startAnimate(discardDraw[playerZone].transform.position);
+        tile.transform.parent = discardDraw[playerZone].transform.parent.GetChild(1);
+        tile.transform.SetAsLastSibling();
+        tile.GetComponent<TileScript>().startAnimate(discardDraw[playerZone].transform.position);
         if (withPenalty)
         {
             player[currentPlayerID].GetComponent<Player>().points += 101;
@@ -1228,7 +1225,7 @@ public class GameManager : MonoBehaviour
         {
             if (allHolders[i].GetComponent<TileHolder>().tile == null)
             {
-                if (tile.GetComponent<TileScript>().checkGridTileHolder(allHolders[i], true, false))
+                if (tile.checkGridTileHolder(allHolders[i], true, false))
                 {
                     tile.transform.SetParent(allHolders[i].transform);
                     tile.transform.position = position;
@@ -1272,8 +1269,7 @@ public class GameManager : MonoBehaviour
 
         if (PlayerPrefs.HasKey("gold"))
         {
-            int aux = PlayerPrefs.GetInt("gold");
-            coins.text = aux + "";
+            coins.text = PlayerPrefs.GetInt("gold") + "";
         }
     }
 
@@ -1292,7 +1288,7 @@ public class GameManager : MonoBehaviour
     /// The AI delay in seconds comes from the "time" setting: 1 gives 0.4, 2 gives 0.6 and 3 gives
     /// 0.7. Any other value gives 0.5.
     /// </summary>
-    float randomTime()
+    float aiDelay()
     {
         if(PlayerPrefs.HasKey("time"))
         {
@@ -1331,7 +1327,7 @@ public class GameManager : MonoBehaviour
     {
         int cardIndex = bankTile.IndexOf(card);
         DealCardToPlayer(currentPlayerID, cardIndex, tileHolder, true);
-        changeStateTO(GameManager.PLACE);
+        changeStateTO(PLACE);
     }
 
     bool isInAnyGrave(GameObject tile)
@@ -1903,7 +1899,7 @@ public class GameManager : MonoBehaviour
         int remaining = 0;
         List<int> typeList = new List<int>();
 
-        int cptst = 0;
+        int points = 0;
         for (int j = 0; j < 2; j++)
         {
             for (int i = tilesPerRow * j; i < tilesPerRow * (j + 1); )
@@ -1931,7 +1927,7 @@ public class GameManager : MonoBehaviour
                     // stay for the discard.
                     if (getHandCount(playerID) - currentSequence.Count > 0)
                     {
-                        cptst += isSequence(currentSequence, true);
+                        points += isSequence(currentSequence, true);
                         sequences.Add(currentSequence);
                         remaining += currentSequence.Count;
                         typeList.Add(0);
@@ -1944,7 +1940,7 @@ public class GameManager : MonoBehaviour
                     {
                         if (getHandCount(playerID) - currentSequence.Count > 0)
                         {
-                            cptst += isPairOf3OrMore(currentSequence);
+                            points += isPairOf3OrMore(currentSequence);
                             remaining += currentSequence.Count;
                             sequences.Add(currentSequence);
                             typeList.Add(1);
@@ -1960,7 +1956,7 @@ public class GameManager : MonoBehaviour
         {
             // When remaining is 21 the whole hand is grouped, and the opening is allowed whatever
             // the point total.
-            if (cptst >= seqTargetPoints || remaining == 21 || player[playerID].GetComponent<Player>().opened == true)
+            if (points >= seqTargetPoints || remaining == 21 || player[playerID].GetComponent<Player>().opened == true)
             {
                 // There must still be one tile left over after every group is laid down.
                 if (remaining < getHandCount(playerID))
@@ -2001,18 +1997,18 @@ public class GameManager : MonoBehaviour
                         CaltavelButton.gameObject.SetActive(false);
                         // When PlayerPrefs "Kat" is 1, the opening target rises to the best score
                         // so far, so an opening worth 120 sets the next target to 120.
-                        if (PlayerPrefs.GetInt("Kat") == 1 && (cptst > seqTargetPoints))
+                        if (PlayerPrefs.GetInt("Kat") == 1 && (points > seqTargetPoints))
                         {
-                            seqTargetPoints = cptst;
+                            seqTargetPoints = points;
                         }
                         if (playerID == 0)
                             highLightPossibleIsle();
-                        return countMode ? remaining : cptst;
+                        return countMode ? remaining : points;
                     }
                 }
             }
             // These hints are reached only when the opening above did not return early.
-            if (cptst < seqTargetPoints && remaining < 21)
+            if (points < seqTargetPoints && remaining < 21)
             {
                 if (playerID == 0)
                     toastManager.showMessage(translation.notEnoughPoints[translation.language]);
@@ -2030,7 +2026,7 @@ public class GameManager : MonoBehaviour
         {
             return remaining;
         }
-        return cptst;
+        return points;
     }
 
     public void endGameBy21()
@@ -2065,11 +2061,11 @@ public class GameManager : MonoBehaviour
         if (tile == null)
             return true;
         Debug.Log(" fefe " + tile.GetComponent<TileScript>().number);
-        foreach (List<GameObject> crt in lists)
+        foreach (List<GameObject> group in lists)
         {
-            foreach (GameObject crtt in crt)
+            foreach (GameObject groupTile in group)
             {
-                if (crtt == tile)
+                if (groupTile == tile)
                 {
                     return true;
                 }
@@ -2601,9 +2597,9 @@ public class GameManager : MonoBehaviour
             Debug.Log("mana " + i + " " + getHandValue(i));
         }
 
-        GameObject aux = GameObject.Find("Game End Screens");
-        aux.transform.SetAsLastSibling();
-        aux.transform.GetChild(2).transform.GetChild(1).transform.GetChild(4).gameObject.SetActive(false);
+        GameObject endScreens = GameObject.Find("Game End Screens");
+        endScreens.transform.SetAsLastSibling();
+        endScreens.transform.GetChild(2).transform.GetChild(1).transform.GetChild(4).gameObject.SetActive(false);
         calculateFinalScores2();
         displayWinner();
         adManager.showInterstitialAd();
@@ -2616,17 +2612,17 @@ public class GameManager : MonoBehaviour
         {
             continueButton.transform.GetChild(0).GetComponent<Text>().text = "Game over";
             int room = PlayerPrefs.GetInt("room");
-            int win = PlayerPrefs.GetInt("games");
+            int rounds = PlayerPrefs.GetInt("games");
             if (winner == 0)
             {
                 mixpanel.Mixpanel.Track("Won a game");
                 // The prize is twice the stored bet, and the same amount is added as experience.
-                int win1 = 2 * PlayerPrefs.GetInt("bet");
-                PlayerPrefs.SetInt("gold", PlayerPrefs.GetInt("gold") + win1);
-                toastManager.showMessage(translation.youWon[translation.language] + win1 + translation.coins[translation.language]);
+                int prize = 2 * PlayerPrefs.GetInt("bet");
+                PlayerPrefs.SetInt("gold", PlayerPrefs.GetInt("gold") + prize);
+                toastManager.showMessage(translation.youWon[translation.language] + prize + translation.coins[translation.language]);
                 
                 int experience = (PlayerPrefs.HasKey("exp") ? PlayerPrefs.GetInt("exp") : 0);
-                PlayerPrefs.SetInt("exp", experience + win1);
+                PlayerPrefs.SetInt("exp", experience + prize);
                 Social.ReportScore(PlayerPrefs.GetInt("exp"), GPGSIds.leaderboard_total_point, (bool success) =>
                 {
                 });
@@ -2674,49 +2670,49 @@ public class GameManager : MonoBehaviour
             }
             
 
-            if (win == 5 && room == 1)
+            if (rounds == 5 && room == 1)
             {
                 Social.ReportProgress(GPGSIds.achievement_finish_5_round_game_in_room_1, 100, (bool success) =>
                 {
                 });
             }
-            if (win == 5 && room == 2)
+            if (rounds == 5 && room == 2)
             {
                 Social.ReportProgress(GPGSIds.achievement_finish_5_round_game_in_room_2, 100, (bool success) =>
                 {
                 });
             }
-            if (win == 5 && room == 3)
+            if (rounds == 5 && room == 3)
             {
                 Social.ReportProgress(GPGSIds.achievement_finish_5_round_game_in_room_3, 100, (bool success) =>
                 {
                 });
             }
-            if (win == 5 && room == 4)
+            if (rounds == 5 && room == 4)
             {
                 Social.ReportProgress(GPGSIds.achievement_finish_5_round_game_in_room_4, 100, (bool success) =>
                 {
                 });
             }
-            if (win == 7 && room == 1)
+            if (rounds == 7 && room == 1)
             {
                 Social.ReportProgress(GPGSIds.achievement_finish_7_round_game_in_room_1, 100, (bool success) =>
                 {
                 });
             }
-            if (win == 7 && room == 2)
+            if (rounds == 7 && room == 2)
             {
                 Social.ReportProgress(GPGSIds.achievement_finish_7_round_game_in_room_2, 100, (bool success) =>
                 {
                 });
             }
-            if (win == 7 && room == 3)
+            if (rounds == 7 && room == 3)
             {
                 Social.ReportProgress(GPGSIds.achievement_finish_7_round_game_in_room_3, 100, (bool success) =>
                 {
                 });
             }
-            if (win == 7 && room == 4)
+            if (rounds == 7 && room == 4)
             {
                 Social.ReportProgress(GPGSIds.achievement_finish_7_round_game_in_room_4, 100, (bool success) =>
                 {
@@ -2757,8 +2753,8 @@ public class GameManager : MonoBehaviour
     public void calculateFinalScores2()
     {
 
-        int playerZeroTiles = getPlayerWith0Tiles();
-        if(playerZeroTiles == 0)
+        int finisher = getPlayerWith0Tiles();
+        if(finisher == 0)
         {
             Social.ReportProgress(GPGSIds.achievement_finish_your_all_tiles, 100, (bool success) =>
             {
@@ -2779,11 +2775,11 @@ public class GameManager : MonoBehaviour
 
         }
 
-        if (playerZeroTiles != -1)
+        if (finisher != -1)
         {
             if (PlayerPrefs.GetInt("21") != 1)
-                scores[playerZeroTiles] = -101;
-            if (playerZeroTiles == 0)
+                scores[finisher] = -101;
+            if (finisher == 0)
             {
                 int experience = (PlayerPrefs.HasKey("exp") ? PlayerPrefs.GetInt("exp") : 0);
                 experience += 1;
@@ -2791,13 +2787,13 @@ public class GameManager : MonoBehaviour
             }
 
             int multiplyChange = 1;
-            if (player[playerZeroTiles].GetComponent<Player>().openedPair)
+            if (player[finisher].GetComponent<Player>().openedPair)
             {
                 multiplyChange *= 2;
             }
             if (lastDiscardedJoker)
             {
-                if (playerZeroTiles == 0)
+                if (finisher == 0)
                     Social.ReportProgress(GPGSIds.achievement_finish_game_with_joker, 100, (bool success) =>
                     {
                     });
@@ -2805,7 +2801,7 @@ public class GameManager : MonoBehaviour
             }
             if (multiplyChange > 1)
             {
-                scores[playerZeroTiles] *= multiplyChange;
+                scores[finisher] *= multiplyChange;
                 for (int i = 0; i < 4; i++)
                 {
                     if (player[i].GetComponent<Player>().opened == false)
