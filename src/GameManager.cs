@@ -166,7 +166,7 @@ public class GameManager : MonoBehaviour
     public AdManager adManager;
     public IngameTranslationManager translation;
 
-    public bool mm;
+    public bool isDragging;
     public GameObject listen21;
 
     void Start()
@@ -324,15 +324,15 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// While zoomed, the grid is kept on top of its siblings, or third from the top when mm is set.
-    /// The end screens are always drawn last.
+    /// While zoomed, the grid is kept on top of its siblings, or third from the top while a tile is
+    /// dragged. The end screens are always drawn last.
     /// </summary>
     void LateUpdate()
     {
         if (isZoomed)
         {
             GameObject grid = GameObject.Find("Grid");
-            if (!mm)
+            if (!isDragging)
             {
                 grid.transform.SetSiblingIndex(grid.transform.parent.childCount - 1);
             }

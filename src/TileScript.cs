@@ -105,7 +105,7 @@ public class TileScript : MonoBehaviour, IDragHandler, IEventSystemHandler, IBeg
 	/// </summary>
 	public void OnBeginDrag(PointerEventData eventData)
 	{
-		this.gameManager.GetComponent<GameManager>().mm = true;
+		this.gameManager.GetComponent<GameManager>().isDragging = true;
 		this.gameManager.GetComponent<GameManager>().lightUpJokerOnBoard(true);
 		this.gameManager.GetComponent<GameManager>().setRaycastCaltavelButton(false);
 		if (!this.isInBank)
@@ -203,7 +203,7 @@ public class TileScript : MonoBehaviour, IDragHandler, IEventSystemHandler, IBeg
 	public void OnEndDrag(PointerEventData data)
 	{
 		base.GetComponent<BoxCollider2D>().size = new Vector2(100f, 137f);
-		this.gameManager.GetComponent<GameManager>().mm = false;
+		this.gameManager.GetComponent<GameManager>().isDragging = false;
 		this.gameManager.GetComponent<GameManager>().lightUpJokerOnBoard(false);
 		this.gameManager.GetComponent<GameManager>().bankShrink.SetActive(false);
 		this.gameManager.GetComponent<GameManager>().resetHoldersColor();
