@@ -18,13 +18,13 @@ public class ToastManager : MonoBehaviour
     {
         // Each call makes a new toast object, so several messages can be on screen at once; each
         // one destroys itself.
-        GameObject login = Instantiate(customToastPrefab);
-        login.transform.SetParent(canvas.transform, false);
+        GameObject toast = Instantiate(customToastPrefab);
+        toast.transform.SetParent(canvas.transform, false);
 
         // Last sibling draws on top of the canvas's other children.
-        login.transform.SetAsLastSibling();
-        login.transform.localPosition = new Vector3(0f, -225, 0f);
-        login.GetComponent<ToastMessage>().setMessage(message);
+        toast.transform.SetAsLastSibling();
+        toast.transform.localPosition = new Vector3(0f, -225, 0f);
+        toast.GetComponent<ToastMessage>().setMessage(message);
     }
 
     public void MyShowToastMethod()

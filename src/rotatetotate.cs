@@ -24,10 +24,10 @@ public class rotatetotate : MonoBehaviour
     void Update()
     {
         // Multiplying by deltaTime keeps the spin speed the same at any frame rate.
-        float rotateAmountPerSecond = rotateSpeed * Time.deltaTime;
+        float rotateAmount = rotateSpeed * Time.deltaTime;
 
 
-        rectComponent.Rotate(0f, 0f, rotateAmountPerSecond);
+        rectComponent.Rotate(0f, 0f, rotateAmount);
 
     }
 

@@ -26,6 +26,6 @@ public class simplerotate : MonoBehaviour {
         currentvalue += Time.deltaTime * rotateSpeed;
         // The int cast makes the rotation jump in 72 degree steps, five per turn. rotateSpeed is
         // steps per second, so 5 gives one turn per second.
-        rectComponent.transform.rotation = Quaternion.Euler(0, 0, (-1) * 72 * (int)currentvalue); ;
+        rectComponent.transform.rotation = Quaternion.Euler(0, 0, (-1) * 72 * (int)currentvalue);
     }
 }
